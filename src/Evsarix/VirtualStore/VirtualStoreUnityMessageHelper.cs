@@ -1,0 +1,138 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Evsarix.VirtualStore
+{
+  /// <summary>
+  /// Converts message parameters (decoded JSON tables) into store objects, and store objects back
+  /// into tables or JSON.
+  /// </summary>
+  public class VirtualStoreUnityMessageHelper
+  {
+    public static ArrayList ExtractProductPackages (EvsarixCallbackUnityMessage evsarixUnityMessage)
+    {
+      ArrayList productPackages = new ArrayList ();
+      Hashtable obj = evsarixUnityMessage.Params;
+      // "productPackages" must be an array. If it is missing or has another type, the foreach
+      // throws.
+      ArrayList productPackageTableList = obj ["productPackages"] as ArrayList;
+      foreach (object productPackageTable in productPackageTableList) {
+        try {
+          productPackages.Add (ToProductPackage (productPackageTable));
+        } catch (Exception e) {
+          Debug.LogError (e);
+        }
+      }
+      return productPackages;
+    }
+
+    public static ProductPackage ExtractProductPackage (EvsarixCallbackUnityMessage evsarixUnityMessage)
+    {
+      Debug.Log ("start extract");
+      Hashtable obj = evsarixUnityMessage.Params;
+      object productPackageTable = obj ["productPackage"];
+      return ToProductPackage (productPackageTable);
+    }
+
+    public static VirtualStoreException ExtractVirtualStoreException (EvsarixCallbackUnityMessage evsarixUnityMessage)
+    {
+      // The "virtualStoreException" table must be present. Its "type" picks the exception
+      // subclass.
+      Hashtable virtualStoreExceptionTable = evsarixUnityMessage.Params ["virtualStoreException"] as Hashtable;
+      string type = virtualStoreExceptionTable ["type"] as string;
+      string message = virtualStoreExceptionTable ["message"] as string;
+      // Several types accept the name both with and without the Evsarix prefix. An unknown or
+      // missing type falls to default and becomes a plain VirtualStoreException.
+      switch (type) {
+      case "VirtualStoreIapAppStoreSkuNotAvailableException":
+      case "EvsarixVirtualStoreIapAppStoreSKUNotAvailableException":
+        return new VirtualStoreIapAppStoreSkuNotAvailableException (message);
+
+      case "VirtualStoreIapBadReceiptException":
+      case "EvsarixVirtualStoreIapBadReceiptException":
+        return new VirtualStoreIapBadReceiptException (message);
+
+      case "VirtualStoreIapPackageIdNotAvailableException":
+        return new VirtualStoreIapPackageIdNotAvailableException (message);
+
+      case "VirtualStoreIapPaymentNotAllowException":
+      case "EvsarixVirtualStoreIapPaymentNotAllowException":
+        return new VirtualStoreIapPaymentNotAllowedException (message);
+
+      case "VirtualStoreIapRestoreException":
+      case "EvsarixVirtualStoreIapRestoreException":
+        return new VirtualStoreIapRestoreException (message);
+
+      case "VirtualStoreProductNotFoundException":
+        return new VirtualStoreProductNotFoundException (message);
+
+      case "VirtualStoreProductPacakgeNotFoundException":
+        return new VirtualStoreProductPackageNotFoundException (message);
+
+      default:
+      case "VirtualStoreException":
+        return new VirtualStoreException (message);
+      }
+    }
+
+    public static Evsarix.VirtualStore.ProductPackage ToProductPackage (object pp)
+    {
+      try {
+        Hashtable obj = pp as Hashtable;
+        // Any failure returns null for the whole package, such as input that is not a table or an
+        // "image" value that Uri rejects. A bad or missing product only leaves Product null,
+        // because ToProduct catches its own errors.
+        ProductPackage productPackage = new ProductPackage (obj.OptInt ("quantity").GetValueOrDefault (), obj.OptString ("packageId", null), obj.OptString ("name", null), obj.OptString ("description", null), obj.OptBool ("isPromotion").GetValueOrDefault (), obj.ContainsKey ("image") ? new Uri (obj.OptString ("image", null)) : null, obj.OptTable ("cargo", null), ToProduct (obj.OptTable ("product", null)), obj.OptString ("price", null), obj.OptString ("objectId", null));
+        return productPackage;
+      } catch {
+        return null;
+      }
+    }
+
+    public static Evsarix.VirtualStore.Product ToProduct (object p)
+    {
+      try {
+        Hashtable productTable = p as Hashtable;
+        // "productType" must exactly match a ProductType member name. Otherwise Enum.Parse throws
+        // and the product becomes null.
+        return new Evsarix.VirtualStore.Product ( productTable.ContainsKey ("image") ? new Uri (productTable.OptString ("image", null)) : null, productTable.OptString ("id", null), productTable.OptString ("name", null), productTable.OptString ("description", null), productTable.OptTable ("cargo", null), (ProductType)Enum.Parse (typeof(ProductType), productTable.OptString ("productType", null)), productTable.OptString ("objectId", null));
+      } catch (Exception e) {
+        Debug.Log (e);
+        return null;
+      }
+    }
+
+    public static string ToJsonString (ProductPackage productPackage)
+    {
+      // The promotion flag is written as 1 or 0 under "promotion".
+      Hashtable hashtable = new Hashtable () {
+        { "packageId", productPackage.PackageId },
+        { "product", ToTable (productPackage.Product) },
+        { "quantity", productPackage.Quantity },
+        { "name", productPackage.Name },
+        { "description", productPackage.Description },
+        { "image", productPackage.Image != null ? productPackage.Image.OriginalString : null },
+        { "promotion", productPackage.IsPromotion ? 1 : 0 },
+        { "cargo", productPackage.Cargo }
+      };
+
+      return MiniJSON.jsonEncode(hashtable);
+    }
+
+    public static Hashtable ToTable (Evsarix.VirtualStore.Product product)
+    {
+      // OriginalString keeps the image text exactly as it was given.
+      Hashtable hashtable = new Hashtable () {
+        { "id", product.Id },
+        { "productType", product.ProductType.ToString () },
+        { "name", product.Name },
+        { "description", product.Description },
+        { "image", product.Image != null ? product.Image.OriginalString : null },
+        { "cargo", product.Cargo }
+      };
+      return hashtable;
+    }
+  }
+}
