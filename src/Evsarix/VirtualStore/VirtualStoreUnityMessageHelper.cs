@@ -77,7 +77,7 @@ namespace Evsarix.VirtualStore
       }
     }
 
-    public static Evsarix.VirtualStore.ProductPackage ToProductPackage (object pp)
+    public static ProductPackage ToProductPackage (object pp)
     {
       try {
         Hashtable obj = pp as Hashtable;
@@ -91,13 +91,13 @@ namespace Evsarix.VirtualStore
       }
     }
 
-    public static Evsarix.VirtualStore.Product ToProduct (object p)
+    public static Product ToProduct (object p)
     {
       try {
         Hashtable productTable = p as Hashtable;
         // "productType" must exactly match a ProductType member name. Otherwise Enum.Parse throws
         // and the product becomes null.
-        return new Evsarix.VirtualStore.Product ( productTable.ContainsKey ("image") ? new Uri (productTable.OptString ("image", null)) : null, productTable.OptString ("id", null), productTable.OptString ("name", null), productTable.OptString ("description", null), productTable.OptTable ("cargo", null), (ProductType)Enum.Parse (typeof(ProductType), productTable.OptString ("productType", null)), productTable.OptString ("objectId", null));
+        return new Product ( productTable.ContainsKey ("image") ? new Uri (productTable.OptString ("image", null)) : null, productTable.OptString ("id", null), productTable.OptString ("name", null), productTable.OptString ("description", null), productTable.OptTable ("cargo", null), (ProductType)Enum.Parse (typeof(ProductType), productTable.OptString ("productType", null)), productTable.OptString ("objectId", null));
       } catch (Exception e) {
         Debug.Log (e);
         return null;
@@ -121,7 +121,7 @@ namespace Evsarix.VirtualStore
       return MiniJSON.jsonEncode(hashtable);
     }
 
-    public static Hashtable ToTable (Evsarix.VirtualStore.Product product)
+    public static Hashtable ToTable (Product product)
     {
       // OriginalString keeps the image text exactly as it was given.
       Hashtable hashtable = new Hashtable () {

@@ -1,0 +1,10 @@
+namespace Evsarix.Facebook
+{
+  /// <summary>
+  /// The HTTP method of a Graph API call.
+  /// </summary>
+  public enum HttpMethod
+  {
+    GET
+  }
+}
