@@ -109,7 +109,7 @@ namespace evsarix.unity.androidbridge.bannerad
 
     public static void setDefaultBannerAd (string position, string size, bool autoShow)
     {
-      registerBannerAd ("", position, size, autoShow);
+      registerBannerAd ("default", position, size, autoShow);
     }
 
     public static void registerBannerAd (string zone, string position, string size, bool autoShow)
@@ -123,7 +123,7 @@ namespace evsarix.unity.androidbridge.bannerad
     /// </summary>
     public static void loadBannerAd (string zone, string cargoJson)
     {
-      object[] zoneSettings = settings.GetValueOrDefault (zone) ?? settings [""];
+      object[] zoneSettings = settings.GetValueOrDefault (zone) ?? settings ["default"];
       string objectId = "banner-" + (banners.Count + 1);
       banners [objectId] = (bool)zoneSettings [2] ? "shown" : "hidden";
       EvsarixBridge.Log ("loadBannerAd", zone, cargoJson, objectId, zoneSettings [0], zoneSettings [1], banners [objectId]);
