@@ -73,7 +73,7 @@ public class CoreTests
   public void AppEventsReachTheNativeSideWithTheirParameters ()
   {
     Assert.Contains ("[native] report featured {}", Player.Shared.Press ("featured"));
-    Assert.Contains ("[native] report level {\"n\":2}", Player.Console (() => AppEvents.report ("level", new Hashtable { { "n", 2 } })));
+    Assert.Contains ("[native] report level {\"n\":2}", Player.Shared.Run (() => AppEvents.report ("level", new Hashtable { { "n", 2 } })));
   }
 
   [Fact]
@@ -92,6 +92,6 @@ public class CoreTests
     string id = Regex.Match (log, "OnBannerAdLoad\\] objectId = (\\S+)<").Groups [1].Value;
     Assert.Contains ("loadBannerAd tapjoy {} " + id + " BOTTOM_CENTER Size320x50 shown", log);
     Assert.Contains (id + " hidden\n[native] " + id + " shown\n[native] " + id + " removed\n[native] " + id + " is not loaded", log);
-    Assert.Contains ("TOP_CENTER", Player.Console (() => BannerAds.LoadBannerAd ("adZone", null)));
+    Assert.Contains ("TOP_CENTER", Player.Shared.Run (() => BannerAds.LoadBannerAd ("adZone", null)));
   }
 }

@@ -22,27 +22,29 @@ public class Player
     Press (lines);
   }
 
-  /// <summary>
-  /// Gives what the console and the demo's log box gained.
-  /// </summary>
   public string Press (params string[] lines)
   {
-    return Console (() => {
+    return Run (() => {
       foreach (string line in lines) {
         GUILayout.Line = line;
         demo.SendMessage ("OnGUI");
-        System.Console.Write (GUILayout.BoxText.Substring (shown.Length));
-        shown = GUILayout.BoxText;
       }
     });
   }
 
-  public static string Console (Action action)
+  /// <summary>
+  /// Gives what the console and the demo's log box gained while the action ran.
+  /// </summary>
+  public string Run (Action action)
   {
     StringWriter output = new StringWriter ();
-    System.Console.SetOut (output);
-    System.Console.SetError (output);
+    Console.SetOut (output);
+    Console.SetError (output);
     action ();
+    GUILayout.Line = null;
+    demo.SendMessage ("OnGUI");
+    output.Write (GUILayout.BoxText.Substring (shown.Length));
+    shown = GUILayout.BoxText;
     return output.ToString ();
   }
 }
