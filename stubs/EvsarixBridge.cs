@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using com.unity3d.player;
 
 namespace evsarix.unity.androidbridge
@@ -149,6 +150,99 @@ namespace evsarix.unity.androidbridge.bannerad
     {
       bool loaded = banners.ContainsKey (objectId) && banners [objectId] != "removed";
       EvsarixBridge.Log (objectId, loaded ? banners [objectId] = state : "is not loaded");
+    }
+  }
+}
+
+namespace evsarix.unity.androidbridge.facebook
+{
+  /// <summary>
+  /// Facebook sign-in can't be had here: this keeps whether the user is logged in and prints each
+  /// request with its decoded parameters.
+  /// </summary>
+  public class FacebookBridge
+  {
+    static bool loggedIn;
+
+    public static void loginForRead ()
+    {
+      loggedIn = true;
+      Request ("loginForRead");
+    }
+
+    public static void logout ()
+    {
+      loggedIn = false;
+      Request ("logout");
+    }
+
+    public static void showDialog (string dialog, string paramsJson, string cargoJson)
+    {
+      Request ("showDialog", dialog, Decoded (paramsJson), Decoded (cargoJson));
+    }
+
+    public static void executeApi (string graphPath, string paramsJson, string permissionsJson, string httpMethod)
+    {
+      Request ("executeApi", graphPath, Decoded (paramsJson), Decoded (permissionsJson), httpMethod);
+    }
+
+    public static void executeUploadPhotoApi (string filePath, string paramsJson, string cargoJson)
+    {
+      Request ("executeUploadPhotoApi", filePath, File.ReadAllBytes (filePath).Length, "bytes", Decoded (paramsJson), Decoded (cargoJson));
+    }
+
+    static void Request (params object[] parts)
+    {
+      EvsarixBridge.Log (string.Join (" ", parts), loggedIn ? "(logged in)" : "(logged out)");
+    }
+
+    static string Decoded (string json)
+    {
+      IEnumerable items = (IEnumerable)MiniJSON.jsonDecode (json);
+      return "[" + string.Join (", ", items.Cast<object> ().Select (item => item is DictionaryEntry entry ? entry.Key + "=" + entry.Value : item)) + "]";
+    }
+  }
+}
+
+namespace evsarix.unity.androidbridge
+{
+  /// <summary>
+  /// The native SDK's test hooks: each sends a message as the native side does when it receives one.
+  /// </summary>
+  public class Test
+  {
+    public static void onTextMessageReceive ()
+    {
+      Send ("onTextMessageReceive", "textMessage", "Hello from the native side");
+    }
+
+    public static void onUntypedMessageReceive ()
+    {
+      Send ("onUntypedMessageReceive", "untypedMessage", "An untyped message");
+    }
+
+    public static void onPushMessageReceive ()
+    {
+      Send ("onPushMessageReceive", "pushMessage", "A push message");
+    }
+
+    public static void apiResponse ()
+    {
+      EvsarixBridge.Send ("onApiResponse", new Hashtable { { "method", "myApi" }, { "payload", new Hashtable { { "text", "A response from Test" } } } });
+    }
+
+    /// <summary>
+    /// A product message without its quantity, so handling it throws.
+    /// </summary>
+    public static void crashCallback ()
+    {
+      Send ("onProductMessageReceive", "productMessage", "A product message without its quantity");
+    }
+
+    static void Send (string method, string key, string text)
+    {
+      EvsarixBridge.Log (method, text);
+      EvsarixBridge.Send (method, new Hashtable { { key, new Hashtable { { "text", text } } } });
     }
   }
 }
