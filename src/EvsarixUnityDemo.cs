@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 
 using UnityEngine;
 
@@ -214,17 +215,16 @@ public class EvsarixUnityDemo : MonoBehaviour, MyCallback.IColorizedOutput
 		GUILayout.Space(20);
 		if (GUILayout.Button("Snapshot and\nUpload Photo", GUILayout.MinHeight(buttonHeight)))
 		{
-			// The screenshot is written asynchronously by Unity, so the file at this path may not
-			// exist yet, or may still hold the previous capture, when the upload below reads it.
+			// The path assumes CaptureScreenshot resolves a bare file name against
+			// persistentDataPath, as it does on mobile players. Unity writes the file at the end
+			// of the frame, so the previous capture is deleted and the upload waits for the new one.
+			string path = Application.persistentDataPath+"/Screenshot.png";
+			File.Delete(path);
 			Application.CaptureScreenshot("Screenshot.png");
 			Hashtable parameters = new Hashtable();
 			
 			parameters.Add("message", "Evsarix Demo Upload Photo Message");
-			// The path assumes CaptureScreenshot resolves a bare file name against
-			// persistentDataPath, as it does on mobile players.
-			Facebook.ExecuteUploadPhotoApi(Application.persistentDataPath+"/Screenshot.png",
-			                               parameters,
-			                               new Hashtable());
+			StartCoroutine(UploadPhotoWhenWritten(path, parameters));
 		}
 		
 		GUILayout.EndHorizontal();
@@ -530,11 +530,8 @@ public class EvsarixUnityDemo : MonoBehaviour, MyCallback.IColorizedOutput
 
 		GUILayout.EndHorizontal();  	
 		  	
-		// EndScrollView runs before EndVertical although the vertical group was opened inside the
-		// scroll view; IMGUI layout groups are a stack, so if the layout breaks, restore the order
-		// Begin and End calls were made in.
-		GUILayout.EndScrollView();
 		GUILayout.EndVertical();
+		GUILayout.EndScrollView();
 		
 		GUILayout.Space(20);
 		
@@ -548,6 +545,17 @@ public class EvsarixUnityDemo : MonoBehaviour, MyCallback.IColorizedOutput
 		GUILayout.Space(20);
 		
 		GUILayout.EndHorizontal();
+	}
+	
+	private IEnumerator UploadPhotoWhenWritten(string path, Hashtable parameters)
+	{
+		while (!File.Exists(path))
+		{
+			yield return null;
+		}
+		Facebook.ExecuteUploadPhotoApi(path,
+		                               parameters,
+		                               new Hashtable());
 	}
 	
 	/// <summary>

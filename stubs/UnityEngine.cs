@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: only the UnityEngine members that the SDK and the demo call.
 // The player in stubs/Player drives it: GUILayout records one frame at a time.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -10,6 +11,33 @@ namespace UnityEngine
 {
   public class MonoBehaviour
   {
+    static readonly List<IEnumerator> routines = new List<IEnumerator> ();
+    internal static Action endOfFrame;
+
+    /// <summary>
+    /// Runs the routine to its first yield; each EndFrame runs it on to the next.
+    /// </summary>
+    public void StartCoroutine (IEnumerator routine)
+    {
+      if (routine.MoveNext ()) {
+        routines.Add (routine);
+      }
+    }
+
+    /// <summary>
+    /// Ends the frame after OnGUI: runs what waits for the end of the frame, then steps each routine.
+    /// </summary>
+    public static void EndFrame ()
+    {
+      Action actions = endOfFrame;
+      endOfFrame = null;
+      actions?.Invoke ();
+      foreach (IEnumerator routine in routines.ToArray ()) {
+        if (!routine.MoveNext ()) {
+          routines.Remove (routine);
+        }
+      }
+    }
   }
 
   public class GameObject
@@ -122,11 +150,11 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Writes a blank 1x1 PNG: there is no renderer here.
+    /// Writes a blank 1x1 PNG at the end of the frame, as Unity does: there is no renderer here.
     /// </summary>
     public static void CaptureScreenshot (string fileName)
     {
-      File.WriteAllBytes (Path.Combine (persistentDataPath, fileName), Convert.FromBase64String ("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAAAAAA6fptVAAAACklEQVR42mP4DwABAQEAHLCMmQAAAABJRU5ErkJggg=="));
+      MonoBehaviour.endOfFrame += () => File.WriteAllBytes (Path.Combine (persistentDataPath, fileName), Convert.FromBase64String ("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAAAAAA6fptVAAAACklEQVR42mP4DwABAQEAHLCMmQAAAABJRU5ErkJggg=="));
     }
   }
 

@@ -28,6 +28,7 @@ public class Player
       foreach (string line in lines) {
         GUILayout.Line = line;
         demo.SendMessage ("OnGUI");
+        MonoBehaviour.EndFrame ();
       }
     });
   }

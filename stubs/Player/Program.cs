@@ -12,6 +12,7 @@ string shown = "";
 for (string line; (line = Console.ReadLine ()) != null;) {
   GUILayout.Line = line;
   demo.SendMessage ("OnGUI");
+  MonoBehaviour.EndFrame ();
   Console.Write (GUILayout.BoxText.Substring (shown.Length));
   shown = GUILayout.BoxText;
 }
