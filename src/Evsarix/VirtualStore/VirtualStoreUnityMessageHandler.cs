@@ -30,7 +30,7 @@ namespace Evsarix.VirtualStore
           OnProductRestoreComplete (evsarixUnityMessage, purchaseStatusCallback);
           break;
         case "onProductRestoreFail":
-          onProductRestoreFail (evsarixUnityMessage, purchaseStatusCallback);
+          OnProductRestoreFail (evsarixUnityMessage, purchaseStatusCallback);
           break;
         }
       }
@@ -83,7 +83,7 @@ namespace Evsarix.VirtualStore
       productPurchaseStatusCallback.OnProductRestoreComplete (VirtualStoreUnityMessageHelper.ExtractProductPackages (evsarixUnityMessage));
     }
 
-    private void onProductRestoreFail (EvsarixCallbackUnityMessage evsarixUnityMessage, IProductPurchaseStatusCallback productPurchaseStatusCallback)
+    private void OnProductRestoreFail (EvsarixCallbackUnityMessage evsarixUnityMessage, IProductPurchaseStatusCallback productPurchaseStatusCallback)
     {
       productPurchaseStatusCallback.OnProductRestoreFail (VirtualStoreUnityMessageHelper.ExtractVirtualStoreException (evsarixUnityMessage));
     }
