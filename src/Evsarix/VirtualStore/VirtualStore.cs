@@ -43,11 +43,10 @@ namespace Evsarix.VirtualStore
 
     public static ArrayList QueryProductPackages (params string[] packageIds)
     {
-      string result = null;
       AndroidJavaObject androidJavaClass = new AndroidJavaClass (VirtualStoreBridgeClass);
       ArrayList packageIdList = new ArrayList (packageIds);
       // All ids go over as one JSON array string, e.g. ("a", "b") becomes ["a","b"].
-      result = androidJavaClass.CallStatic<string> ("queryProductPackages", MiniJSON.jsonEncode (packageIdList));
+      string result = androidJavaClass.CallStatic<string> ("queryProductPackages", MiniJSON.jsonEncode (packageIdList));
 
       Debug.Log ("result=" + result);
       ArrayList productPackages = new ArrayList ();
@@ -70,18 +69,17 @@ namespace Evsarix.VirtualStore
 
     public static ArrayList QueryProducts (params string[] productIds)
     {
-      string result = null;
       AndroidJavaObject androidJavaClass = new AndroidJavaClass (VirtualStoreBridgeClass);
       ArrayList productIdList = new ArrayList (productIds);
-      result = androidJavaClass.CallStatic<string> ("queryProducts", MiniJSON.jsonEncode (productIdList));
+      string result = androidJavaClass.CallStatic<string> ("queryProducts", MiniJSON.jsonEncode (productIdList));
 
       Debug.Log ("result=" + result);
       ArrayList products = new ArrayList ();
       if (result != null) {
-        ArrayList packageList = MiniJSON.jsonDecode (result) as ArrayList;
-        foreach (object package in packageList) {
+        ArrayList productList = MiniJSON.jsonDecode (result) as ArrayList;
+        foreach (object product in productList) {
           try {
-            products.Add (VirtualStoreUnityMessageHelper.ToProduct(package));
+            products.Add (VirtualStoreUnityMessageHelper.ToProduct(product));
           } catch (Exception e) {
             Debug.LogError (e);
           }
