@@ -23,13 +23,13 @@ namespace Evsarix.VirtualStore
     /// </summary>
     public static void Purchase (string packageId)
     {
-      AndroidJavaObject androidJavaClass = new AndroidJavaClass (VirtualStoreBridgeClass);
+      AndroidJavaClass androidJavaClass = new AndroidJavaClass (VirtualStoreBridgeClass);
       androidJavaClass.CallStatic ("purchaseWithPackageId", packageId);
     }
 
     public static void Purchase (ProductPackage productPackage)
     {
-      AndroidJavaObject androidJavaClass = new AndroidJavaClass (VirtualStoreBridgeClass);
+      AndroidJavaClass androidJavaClass = new AndroidJavaClass (VirtualStoreBridgeClass);
       // Only ObjectId is sent, so the package must come from the native side with its objectId
       // set.
       androidJavaClass.CallStatic ("purchaseWithProductPackage", productPackage.ObjectId);
@@ -37,13 +37,13 @@ namespace Evsarix.VirtualStore
 
     public static void Restore ()
     {
-      AndroidJavaObject androidJavaClass = new AndroidJavaClass (VirtualStoreBridgeClass);
+      AndroidJavaClass androidJavaClass = new AndroidJavaClass (VirtualStoreBridgeClass);
       androidJavaClass.CallStatic ("restore");
     }
 
     public static ArrayList QueryProductPackages (params string[] packageIds)
     {
-      AndroidJavaObject androidJavaClass = new AndroidJavaClass (VirtualStoreBridgeClass);
+      AndroidJavaClass androidJavaClass = new AndroidJavaClass (VirtualStoreBridgeClass);
       ArrayList packageIdList = new ArrayList (packageIds);
       // All ids go over as one JSON array string, e.g. ("a", "b") becomes ["a","b"].
       string result = androidJavaClass.CallStatic<string> ("queryProductPackages", MiniJSON.jsonEncode (packageIdList));
@@ -69,7 +69,7 @@ namespace Evsarix.VirtualStore
 
     public static ArrayList QueryProducts (params string[] productIds)
     {
-      AndroidJavaObject androidJavaClass = new AndroidJavaClass (VirtualStoreBridgeClass);
+      AndroidJavaClass androidJavaClass = new AndroidJavaClass (VirtualStoreBridgeClass);
       ArrayList productIdList = new ArrayList (productIds);
       string result = androidJavaClass.CallStatic<string> ("queryProducts", MiniJSON.jsonEncode (productIdList));
 
