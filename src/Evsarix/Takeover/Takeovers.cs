@@ -25,20 +25,17 @@ namespace Evsarix.Takeover {
 
 		public static void LoadTakeover (String name, String feature, Hashtable cargo)
 		{
-			AndroidJavaClass unityClass = ReferenceManager.INSTANCE.GetAndroidJavaClass (TakeoversBridgeClass);
+			AndroidJavaClass javaClass = ReferenceManager.INSTANCE.GetAndroidJavaClass (TakeoversBridgeClass);
 			// A null cargo is sent as "{}", so the bridge always receives a JSON object string.
-			unityClass.CallStatic ("loadTakeover", 
+			javaClass.CallStatic ("loadTakeover", 
                 name, 
                 feature, 
                 cargo == null? "{}" : cargo.toJson()
 			);
 		}
 		public static bool HasTakeover(String eventName ) {
-			bool ret = false;
 			AndroidJavaClass javaClass = new AndroidJavaClass (TakeoversBridgeClass);
-			ret = javaClass.CallStatic<bool> ("hasTakeover", eventName);
-
-			return ret;
+			return javaClass.CallStatic<bool> ("hasTakeover", eventName);
 		}
 	}
 }
