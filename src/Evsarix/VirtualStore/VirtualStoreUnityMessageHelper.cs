@@ -14,10 +14,10 @@ namespace Evsarix.VirtualStore
     public static ArrayList ExtractProductPackages (EvsarixCallbackUnityMessage evsarixUnityMessage)
     {
       ArrayList productPackages = new ArrayList ();
-      Hashtable obj = evsarixUnityMessage.Params;
+      Hashtable parameters = evsarixUnityMessage.Params;
       // "productPackages" must be an array. If it is missing or has another type, the foreach
       // throws.
-      ArrayList productPackageTableList = obj ["productPackages"] as ArrayList;
+      ArrayList productPackageTableList = parameters ["productPackages"] as ArrayList;
       foreach (object productPackageTable in productPackageTableList) {
         try {
           productPackages.Add (ToProductPackage (productPackageTable));
@@ -31,8 +31,8 @@ namespace Evsarix.VirtualStore
     public static ProductPackage ExtractProductPackage (EvsarixCallbackUnityMessage evsarixUnityMessage)
     {
       Debug.Log ("start extract");
-      Hashtable obj = evsarixUnityMessage.Params;
-      object productPackageTable = obj ["productPackage"];
+      Hashtable parameters = evsarixUnityMessage.Params;
+      object productPackageTable = parameters ["productPackage"];
       return ToProductPackage (productPackageTable);
     }
 
@@ -80,12 +80,11 @@ namespace Evsarix.VirtualStore
     public static ProductPackage ToProductPackage (object pp)
     {
       try {
-        Hashtable obj = pp as Hashtable;
+        Hashtable productPackageTable = pp as Hashtable;
         // Any failure returns null for the whole package, such as input that is not a table or an
         // "image" value that Uri rejects. A bad or missing product only leaves Product null,
         // because ToProduct catches its own errors.
-        ProductPackage productPackage = new ProductPackage (obj.OptInt ("quantity").GetValueOrDefault (), obj.OptString ("packageId", null), obj.OptString ("name", null), obj.OptString ("description", null), obj.OptBool ("isPromotion").GetValueOrDefault (), obj.ContainsKey ("image") ? new Uri (obj.OptString ("image", null)) : null, obj.OptTable ("cargo", null), ToProduct (obj.OptTable ("product", null)), obj.OptString ("price", null), obj.OptString ("objectId", null));
-        return productPackage;
+        return new ProductPackage (productPackageTable.OptInt ("quantity").GetValueOrDefault (), productPackageTable.OptString ("packageId", null), productPackageTable.OptString ("name", null), productPackageTable.OptString ("description", null), productPackageTable.OptBool ("isPromotion").GetValueOrDefault (), productPackageTable.ContainsKey ("image") ? new Uri (productPackageTable.OptString ("image", null)) : null, productPackageTable.OptTable ("cargo", null), ToProduct (productPackageTable.OptTable ("product", null)), productPackageTable.OptString ("price", null), productPackageTable.OptString ("objectId", null));
       } catch {
         return null;
       }
@@ -124,7 +123,7 @@ namespace Evsarix.VirtualStore
     public static Hashtable ToTable (Product product)
     {
       // OriginalString keeps the image text exactly as it was given.
-      Hashtable hashtable = new Hashtable () {
+      return new Hashtable () {
         { "id", product.Id },
         { "productType", product.ProductType.ToString () },
         { "name", product.Name },
@@ -132,7 +131,6 @@ namespace Evsarix.VirtualStore
         { "image", product.Image != null ? product.Image.OriginalString : null },
         { "cargo", product.Cargo }
       };
-      return hashtable;
     }
   }
 }
