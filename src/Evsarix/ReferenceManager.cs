@@ -4,7 +4,7 @@ using UnityEngine;
 namespace Evsarix
 {
   /// <summary>
-  /// Keeps one AndroidJavaClass a bridge class name.
+  /// Keeps one AndroidJavaClass per bridge class name.
   /// </summary>
   public class ReferenceManager
   {
